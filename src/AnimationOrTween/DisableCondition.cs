@@ -1,0 +1,13 @@
+namespace AnimationOrTween
+{
+
+	/// <summary>
+	/// Values line up with Direction, so -1 pairs with Reverse and 1 with Forward.
+	/// </summary>
+	public enum DisableCondition
+	{
+		DisableAfterReverse = -1,
+		DoNotDisable = 0,
+		DisableAfterForward = 1,
+	}
+}

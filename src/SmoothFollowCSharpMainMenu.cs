@@ -1,0 +1,71 @@
+using UnityEngine;
+
+[AddComponentMenu("Camera-Control/Smooth Follow CSharp Main Menu")]
+public class SmoothFollowCSharpMainMenu : MonoBehaviour {
+
+	// The target we are following
+	 public Transform target;
+	// The distance in the x-z plane to the target
+	public float distance = 10.0f;
+	// the height we want the camera to be above the target
+	public float height = 5.0f;
+	public float heightDamping = 2.0f;
+	public float rotationDamping = 3.0f;
+
+	public bool IsMove;
+public bool IsDestroyed=false;
+
+private bool HasChanged;
+	void Awake(){
+		
+
+	}
+
+	// Use this for initialization
+	void Start() {
+
+		
+	}
+
+	// Update is called once per frame
+	void LateUpdate() {
+	
+		// Early out if we don't have a target
+		if (!target)
+			return;
+
+		// Calculate the current rotation angles
+		float wantedRotationAngle = target.eulerAngles.y;
+		float wantedHeight = target.position.y + height;
+
+		float currentRotationAngle = transform.eulerAngles.y;
+		float currentHeight = transform.position.y;
+
+		// Damp the rotation around the y-axis
+
+
+
+		currentRotationAngle = Mathf.LerpAngle (currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+		
+		// Damp the height
+		currentHeight = Mathf.Lerp (currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+
+		// Convert the angle into a rotation
+		Quaternion currentRotation = Quaternion.Euler (0, currentRotationAngle, 0);
+
+
+
+			transform.position = target.position;
+			// The damped rotation is computed but not used here, so the camera always looks along
+			// world x.
+			transform.position +=  -Vector3.right*distance;
+
+			
+	
+		// Set the height of the camera
+		transform.position = new Vector3 (transform.position.x, currentHeight, transform.position.z);
+		
+		// Always look at the target
+		transform.LookAt (target);
+	}
+}
