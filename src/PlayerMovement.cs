@@ -137,7 +137,7 @@ public class PlayerMovement : MonoBehaviour {
 				// Random.Range with ints excludes the upper bound, so the chassis mass is 500 to
 				// 999.
 				child.rigidbody.mass = Random.Range(500,1000);
-				Camera.main.GetComponent<SmoothFollow>().target = child.gameObject.transform;
+				Camera.main.GetComponent<SmoothFollowCSharp>().target = child.gameObject.transform;
 			}
 		}
 	}
