@@ -89,8 +89,7 @@ public class DemoCarMechanics : MonoBehaviour
 
 	public void CalculateScore()
 	{
-		// Line 584 also adds the distance unconditionally, so 1 unit of travel adds 2, or 3 with
-		// the multiplier.
+		// The multiplier doubles the distance added while it is on.
 		if(IsScoreMultiplierEnabled)
 		{
 			distanceTravelled += (2* Vector3.Distance(transform.position, lastPosition));
@@ -99,7 +98,6 @@ public class DemoCarMechanics : MonoBehaviour
 		{
 			distanceTravelled += Vector3.Distance(transform.position, lastPosition);
 		}
-		distanceTravelled += (Vector3.Distance(transform.position, lastPosition));
 		lastPosition = transform.position;
 		// The score is truncated to an int.
 		_playerController.ScoreChanged((int)distanceTravelled);

@@ -90,7 +90,7 @@ public class GameController : MonoBehaviour
     public void RocketInitiated()
     {
         _playerController.ActivateRocket();
-        
+        _guiController.RocketUsed();
     }
     /// <summary>
     /// Runs as a coroutine started by PlayerController; the two-second wait is scaled time, so at

@@ -102,9 +102,6 @@ public class GuiController : MonoBehaviour {
     {
         _helper.DisableOneGameObject(PowerUpButtons, "Bomb");
     }
-    /// <summary>
-    /// No GameController path calls this, so the rocket button stays on after use.
-    /// </summary>
     public void RocketUsed()
     {
         _helper.DisableOneGameObject(PowerUpButtons, "RocketLauncher");
