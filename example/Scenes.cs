@@ -152,7 +152,8 @@ public static class Scenes
 	{
 		var car = Obj("PlayerCar" + number, null, "Player");
 		Add<Rigidbody>(car, r => r.mass = 1500);
-		Box(car, 2, 1.5f, 4);
+		// The car spawns 1 above the road; its box sits on the road, level with traffic.
+		Box(car, 2, 1.5f, 4).center = new Vector3(0, -1, 0);
 		var w = Wheels(car, true);
 		Obj("ExplosionLocation", Obj("Chasis", car, "Chasis"));
 		Obj("Bomb Target", car, null, new Vector3(0, 0, 3));
