@@ -212,6 +212,7 @@ public class JobTests : GameTest
 		var follow = Camera.main.GetComponent<SmoothFollowCSharp>();
 		Assert.True(follow.IsDestroyed);
 		Assert.Equal(chasis, follow.target);
+		Assert.Equal(chasis.position.z - 20, Camera.main.transform.position.z, 1f);
 		Assert.False(Tagged<TrafficController>("TrafficController").CanGenerateTraffic);
 		Assert.Null(traffic.GetComponent<TrafficCars>());
 		Wait(5);
