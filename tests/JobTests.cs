@@ -116,7 +116,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void AxisButtonsAndTouchSteerTheFrontWheelsAndTheWallStraightensTheCar()
+	public void AxisButtonsAndTouchSteerTheFrontWheelsAndTheWallHoldsAndStraightensTheCar()
 	{
 		Load(3);
 		Wait(2);
@@ -124,11 +124,10 @@ public class JobTests : GameTest
 		Do("axis -1");
 		Wait(0.2f);
 		Assert.Equal(-4, wheel.steerAngle);
+		Wait(3);
+		Assert.InRange(Player.transform.position.x, -4.01f, -3.5f);
 		Do("axis 0");
-		Wait(0.5f);
-		Assert.True(Player.transform.position.x < -1.5f);
-		Wait(1.5f);
-		Assert.InRange(Player.transform.position.x, -5.5f, -3.5f);
+		Wait(1);
 		Assert.True(Quaternion.Angle(Player.transform.rotation, Quaternion.identity) < 1);
 		Do("down LeftSteer");
 		Assert.Equal(-4, wheel.steerAngle);
@@ -222,6 +221,10 @@ public class JobTests : GameTest
 		Assert.True(int.Parse(TextOf("GameOverScore")) > 0);
 		Assert.Equal(LevelModel.Instance.SmashedCars.ToString(), TextOf("GameOverSmashedCars"));
 		Assert.Equal(TextOf("CoinsInHand"), TextOf("GameOverCoins"));
+		Wait(3);
+		string score = TextOf("Score");
+		Wait(1);
+		Assert.Equal(score, TextOf("Score"));
 	}
 
 	[Fact]

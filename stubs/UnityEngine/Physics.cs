@@ -1,6 +1,7 @@
-// Stand-in for Unity's physics, kept plain: bodies move in straight lines by their velocity (no gravity, no
-// collision response), wheels drive, brake and steer their body, axis-aligned boxes overlap and send
-// collision and trigger messages, and rays and spheres find boxes.
+// Stand-in for Unity's physics, kept plain: bodies move in straight lines by their velocity (no gravity), a
+// body with no wheels slides to a stop, wheels drive, brake and steer their body, axis-aligned boxes overlap
+// and send collision and trigger messages, a box with no body (a wall) holds bodies out, two bodies pass
+// through each other, and rays and spheres find boxes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,6 +21,8 @@ namespace UnityEngine
 		public Vector3 velocity, centerOfMass;
 		public RigidbodyConstraints constraints;
 		[NonSerialized] Vector3 force;
+		/// <summary>What the road takes from the speed of a body with no wheels, in m/s² (a car sliding on asphalt).</summary>
+		const float slideDeceleration = 8f;
 
 		public Vector3 position { get => transform.position; set => transform.position = value; }
 
@@ -60,6 +63,12 @@ namespace UnityEngine
 					transform.rotation = Quaternion.AngleAxis(yaw, transform.up) * transform.rotation;
 				}
 				velocity = transform.forward * speed;
+			}
+			else
+			{
+				// With no wheels under it the body slides on the road and loses speed to it, down to a stop.
+				float speed = velocity.magnitude;
+				velocity = speed > slideDeceleration * dt ? velocity * (1 - slideDeceleration * dt / speed) : Vector3.zero;
 			}
 			velocity += force / mass * dt;
 			force = Vector3.zero;
@@ -189,7 +198,7 @@ namespace UnityEngine
 
 		internal static void Reset() => touching.Clear();
 
-		/// <summary>One fixed step: moves the bodies, then sends enter and stay messages for overlapping boxes.</summary>
+		/// <summary>One fixed step: moves the bodies, then sends enter and stay messages for overlapping boxes and holds bodies out of walls.</summary>
 		internal static void Step(float dt)
 		{
 			foreach (var body in Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
@@ -224,6 +233,10 @@ namespace UnityEngine
 					string message = stay ? "OnCollisionStay" : "OnCollisionEnter";
 					Deliver(a, message, Hit(b, point, normal));
 					Deliver(b, message, Hit(a, point, -normal));
+					// A box with no body (a wall) holds a body out: it is moved back along the axis of least overlap.
+					float depth = axis == 0 ? ox : axis == 1 ? oy : oz;
+					if (rb == null) ra.position += normal * depth;
+					else if (ra == null) rb.position -= normal * depth;
 				}
 			touching = now;
 		}
