@@ -6,6 +6,8 @@ public static class Program
 {
 	public static void Main()
 	{
+		// Saved values outlive the program, as on a device.
+		PlayerPrefs.UseFile("playerprefs.txt");
 		Host.Start();
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null)

@@ -1,8 +1,9 @@
-// Stand-in for the rest of the Unity runtime that the scripts call: Time, Input, Application, PlayerPrefs,
-// Debug, Camera, audio, particles, renderers, GUITexture and the legacy Animation clip player. What they
-// would show or play is printed instead.
+// Stand-in for the rest of the Unity runtime that the scripts call: Time, Input, Application, PlayerPrefs
+// (in memory, or in a file that the host names), Debug, Camera, audio, particles, renderers, GUITexture and
+// the legacy Animation clip player. What they would show or play is printed instead.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 namespace UnityEngine
@@ -46,12 +47,29 @@ namespace UnityEngine
 		public static void OpenURL(string url) => Engine.Print("Open URL: " + url);
 	}
 
-	/// <summary>Kept in memory for the life of the process.</summary>
+	/// <summary>Kept in memory; once the host names a file, also kept there (a "key=value" line each), read at once and written on each SetInt.</summary>
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+		static string file;
+
+		public static void UseFile(string path)
+		{
+			file = path;
+			if (!File.Exists(path)) return;
+			foreach (var line in File.ReadAllLines(path))
+			{
+				int split = line.LastIndexOf('=');
+				ints[line.Substring(0, split)] = int.Parse(line.Substring(split + 1));
+			}
+		}
+
 		public static int GetInt(string key) => ints.TryGetValue(key, out int v) ? v : 0;
-		public static void SetInt(string key, int value) => ints[key] = value;
+		public static void SetInt(string key, int value)
+		{
+			ints[key] = value;
+			if (file != null) File.WriteAllLines(file, ints.Select(p => p.Key + "=" + p.Value));
+		}
 	}
 
 	public static class Debug
