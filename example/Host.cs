@@ -56,16 +56,21 @@ public static class Host
 				Input.touches.Clear();
 				break;
 			case "down":
-			case "up":
-				var target = GameObject.Find(arg);
-				var data = new PointerEventData { pointerCurrentRaycast = new RaycastResult { gameObject = target } };
-				bool down = words[0] == "down";
-				Transform t = target?.transform;
-				while (t != null && (down ? t.GetComponent<IPointerDownHandler>() == null : t.GetComponent<IPointerUpHandler>() == null)) t = t.parent;
+				var target = new RaycastResult { gameObject = GameObject.Find(arg) };
+				Transform t = target.gameObject?.transform;
+				while (t != null && t.GetComponent<IPointerDownHandler>() == null) t = t.parent;
 				if (t == null) { Engine.Print($"Nothing to press at {arg}"); break; }
-				if (down) t.GetComponent<IPointerDownHandler>().OnPointerDown(data);
-				else t.GetComponent<IPointerUpHandler>().OnPointerUp(data);
-				Engine.Frame(FrameTime);
+				pressed = t.GetComponent<IPointerDownHandler>();
+				pointer = new PointerEventData { pointerCurrentRaycast = target, pointerPressRaycast = target };
+				Pointer(pressed, () => pressed.OnPointerDown(pointer));
+				break;
+			case "up":
+				// As in Unity's event system, the up goes to what got the down, wherever the pointer is lifted.
+				var up = pressed as IPointerUpHandler;
+				pressed = null;
+				if (up == null) { Engine.Print("Nothing is pressed"); break; }
+				pointer.pointerCurrentRaycast = new RaycastResult { gameObject = GameObject.Find(arg) };
+				Pointer(up, () => up.OnPointerUp(pointer));
 				break;
 			case "wait":
 				if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Frames(seconds);
@@ -78,6 +83,17 @@ public static class Host
 				Engine.Print($"Unknown command: {words[0]}");
 				break;
 		}
+	}
+
+	static IPointerDownHandler pressed;
+	static PointerEventData pointer;
+
+	/// <summary>As in Unity, a handler's exception is reported and the frame goes on.</summary>
+	static void Pointer(object handler, Action call)
+	{
+		try { call(); }
+		catch (Exception e) { Engine.Print($"Exception in {handler.GetType().Name}: {e.Message}"); }
+		Engine.Frame(FrameTime);
 	}
 
 	static void Show()

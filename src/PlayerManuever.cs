@@ -76,12 +76,12 @@ public class PlayerManuever : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 	}
 	
 	/// <summary>
-	/// Release is matched against the object under the pointer at lift-off, so sliding off a button
-	/// before letting go leaves its flag set.
+	/// Release is matched against the object pressed at pointer-down, so sliding off a button
+	/// before letting go still clears its flag.
 	/// </summary>
 	public void OnPointerUp (PointerEventData eventData){
 		
-		GameObject clickedGameObject = (GameObject)eventData.pointerCurrentRaycast.gameObject;
+		GameObject clickedGameObject = (GameObject)eventData.pointerPressRaycast.gameObject;
 		switch (clickedGameObject.name)
 		{
 		case "LeftSteer":

@@ -133,6 +133,8 @@ public class JobTests : GameTest
 		Assert.Equal(-4, wheel.steerAngle);
 		Do("up LeftSteer");
 		Assert.Equal(0, wheel.steerAngle);
+		Do("down LeftSteer", "up nothing");
+		Assert.Equal(0, wheel.steerAngle);
 		Do("touch Steer Right Stationary");
 		Assert.Equal(Car.MaxTurnMobile, wheel.steerAngle);
 	}

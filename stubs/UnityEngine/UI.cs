@@ -39,6 +39,7 @@ namespace UnityEngine.EventSystems
 	public class PointerEventData
 	{
 		public RaycastResult pointerCurrentRaycast;
+		public RaycastResult pointerPressRaycast;
 	}
 
 	public interface IPointerDownHandler
