@@ -272,6 +272,7 @@ public static class Scenes
 		gui.PausedScreen = Obj("PausedScreen");
 		Button("Resume", gui.PausedScreen, hudClicks.Resume);
 		Button("Restart", gui.PausedScreen, hudClicks.RestartLevel);
+		Button("Menu", gui.PausedScreen, hudClicks.GoToMenu);
 		Button("EndRace", gui.PausedScreen, hudClicks.EndRace);
 		Hidden(gui.PausedScreen);
 		gui.GameOverScreen = Obj("GameOverScreen");

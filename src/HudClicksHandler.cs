@@ -42,6 +42,7 @@ public class HudClicksHandler : MonoBehaviour
     {
         AdmobAd.Instance().ShowInterstitialAd();
         AdmobAd.Instance().LoadInterstitialAd(true);
+        Time.timeScale = 1;
         // Needs the menu scene to sit just before this level in the build order.
         Application.LoadLevel(Application.loadedLevel - 1);
     }

@@ -395,10 +395,9 @@ public class JobTests : GameTest
 		Assert.Equal(1f, Time.timeScale);
 		Load(3);
 		Wait(1);
-		Traffic(0, 10);
-		Wait(6);
-		Do("click Menu");
+		Do("click Pause", "click Menu");
 		Assert.Equal("CarSelection", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(3, Printed.Count(l => l == "Ad: interstitial shown"));
 	}
 
