@@ -39,10 +39,9 @@ public class AICarMechanics : MonoBehaviour
 		Sensors();
 		AvoidBackingOff();
 
-		// localEulerAngles.y lies in 0 to 360, so any turn past 100 degrees to the right, or any
-		// turn to the left (which reads as about 350), snaps the car back to facing straight
-		// ahead.
-		if (gameObject.transform.localEulerAngles.y >= 100f)
+		// localEulerAngles.y lies in 0 to 360, so a turn to the left reads as about 350; only a turn
+		// past 100 degrees either way snaps the car back to facing straight ahead.
+		if (gameObject.transform.localEulerAngles.y >= 100f && gameObject.transform.localEulerAngles.y <= 260f)
 		{
 			gameObject.transform.localEulerAngles = new Vector3(0f,0f,0f);
 		}
@@ -91,8 +90,8 @@ public class AICarMechanics : MonoBehaviour
 			WheelRL.brakeTorque = DecelerationSpeed;
 		}
 
-		WheelFL.steerAngle = Input.GetAxis ("Horizontal") * MaxSteer;
-		WheelFR.steerAngle = Input.GetAxis ("Horizontal") * MaxSteer;
+		WheelFL.steerAngle = 0;
+		WheelFR.steerAngle = 0;
 	}
 
 	/// <summary>

@@ -405,6 +405,8 @@ public class JobTests : GameTest
 	public void EnemyCarSpawnsDrivesJumpsAheadTakesHitsAndIsDestroyed()
 	{
 		Load(3);
+		// With no traffic to steer around, the AI car keeps to the middle of the road, in the player's path.
+		Tagged<TrafficController>("TrafficController").CanGenerateTraffic = false;
 		Wait(45.1f);
 		var enemy = GameObject.FindGameObjectWithTag("Enemy");
 		Assert.InRange(enemy.transform.position.z - Player.transform.position.z, 80, 170);

@@ -97,6 +97,22 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void TheEnemyCarIgnoresThePlayersSteeringAndHoldsATurnLeftAwayFromAnObstacle()
+	{
+		Load(3);
+		Tagged<TrafficController>("TrafficController").CanGenerateTraffic = false;
+		var enemy = Place(Tagged<EnemyAIController>("EnemyController").AICars[0], 0, 40);
+		var ai = enemy.GetComponent<AICarMechanics>();
+		Do("axis 1");
+		Wait(0.5f);
+		Assert.Equal(0, ai.WheelFL.steerAngle);
+		Do("axis 0");
+		Traffic(ai.FrontSensorSideDist, enemy.transform.position.z - Player.transform.position.z + ai.FrontSensorStartPoint + 3);
+		Wait(0.5f);
+		Assert.InRange(enemy.transform.localEulerAngles.y, 270, 359);
+	}
+
+	[Fact]
 	public void EnemySpawnIsRetriedEveryFiveSecondsWhileAnEnemyExists()
 	{
 		Load(3);
