@@ -1,7 +1,7 @@
 // Stand-in for Unity's physics, kept plain: bodies move in straight lines by their velocity (no gravity), a
 // body with no wheels slides to a stop, wheels drive, brake and steer their body, axis-aligned boxes overlap
-// and send collision and trigger messages, a box with no body (a wall) holds bodies out, two bodies pass
-// through each other, and rays and spheres find boxes.
+// and send collision and trigger messages (the contact normal along the axis they met on), a box with no body
+// (a wall) holds bodies out, two bodies pass through each other, and rays and spheres find boxes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -201,6 +201,7 @@ namespace UnityEngine
 		/// <summary>One fixed step: moves the bodies, then sends enter and stay messages for overlapping boxes and holds bodies out of walls.</summary>
 		internal static void Step(float dt)
 		{
+			var before = Boxes(-1).ToDictionary(b => b, b => b.bounds);
 			foreach (var body in Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
 				if (!body.destroyed) body.Step(dt);
 
@@ -228,12 +229,17 @@ namespace UnityEngine
 					}
 					var point = new Vector3(Math.Max(ba.min.x, bb.min.x) + ox / 2, Math.Max(ba.min.y, bb.min.y) + oy / 2, Math.Max(ba.min.z, bb.min.z) + oz / 2);
 					int axis = ox <= oy && ox <= oz ? 0 : oy <= oz ? 1 : 2;
+					// A fast body can sink deeper along the way it came than across it, so the boxes meet along an axis
+					// on which they were apart before the step, where there is one.
+					if (before.TryGetValue(a, out var pa) && before.TryGetValue(b, out var pb))
+						for (int k = 0; k < 3; k++)
+							if (Get(pa.max, k) <= Get(pb.min, k) || Get(pb.max, k) <= Get(pa.min, k)) axis = k;
 					var normal = Vector3.zero;
 					Set(ref normal, axis, Get(ba.center, axis) >= Get(bb.center, axis) ? 1 : -1);
 					string message = stay ? "OnCollisionStay" : "OnCollisionEnter";
 					Deliver(a, message, Hit(b, point, normal));
 					Deliver(b, message, Hit(a, point, -normal));
-					// A box with no body (a wall) holds a body out: it is moved back along the axis of least overlap.
+					// A box with no body (a wall) holds a body out: it is moved back along that axis.
 					float depth = axis == 0 ? ox : axis == 1 ? oy : oz;
 					if (rb == null) ra.position += normal * depth;
 					else if (ra == null) rb.position -= normal * depth;
