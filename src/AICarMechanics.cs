@@ -71,9 +71,8 @@ public class AICarMechanics : MonoBehaviour
 
 	public void Move()
 	{
-		// 22/7 is integer division and gives 3, so rpm 100 with radius 0.5 gives
-		// 2*3*100*0.5*60/1000 = 18.
-		CurrentSpeed = 2*(22/7)*(WheelRR.rpm)*(WheelRL.radius)*60f/1000f;//Calculating speed in km
+		// For example, rpm 100 with radius 0.5 gives 2*(22/7)*100*0.5*60/1000 = 18.86.
+		CurrentSpeed = 2*(22f/7)*(WheelRR.rpm)*(WheelRL.radius)*60f/1000f;//Calculating speed in km
 
 		if (CurrentSpeed < MaxSpeed)
 		{

@@ -118,8 +118,8 @@ public class DemoCarMechanics : MonoBehaviour
 	/// </summary>
 	public void Move()
 	{
-				// 22/7 gives 3 in integer division, so rpm 100 with radius 0.5 gives 18.
-				CurrentSpeed = 2*(22/7)*(WheelRR.rpm)*(WheelRL.radius)*60f/1000f;//Calculating speed in km
+				// For example, rpm 100 with radius 0.5 gives 18.86.
+				CurrentSpeed = 2*(22f/7)*(WheelRR.rpm)*(WheelRL.radius)*60f/1000f;//Calculating speed in km
 		
 				if (CurrentSpeed < MaxSpeed)
 				{

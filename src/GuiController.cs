@@ -180,9 +180,7 @@ public class GuiController : MonoBehaviour {
         // in the level model.
         ScoreTextGameOver.text = ScoreText.text;                                // Match Score
         CoinsTextGameOver.text = CoinsInHandText.text;                          // Show coins gathered during level
-        // With the "##.#" format, 0.05 km shows as ".1" and zero shows as an empty string, because
-        // '#' drops leading zeros.
-        DistanceTextGameOver.text = distance.ToString("##.#") + " KM";          // Show Distance travelled during level
+        DistanceTextGameOver.text = distance.ToString("0.#") + " KM";          // Show Distance travelled during level
         SmashedCarsText.text = SmashedCars.ToString();                          // Show How many cars were smashed
     }
 }

@@ -65,9 +65,9 @@ public class PathGenerator : MonoBehaviour
     private void SpawnTile()
     {
        
-        // The int Range excludes its maximum, so the last pool child is never picked; the pool
-        // needs at least two tiles.
-        int randomInteger = Random.Range(0, TilesPool.transform.childCount - 1);
+        // The int Range excludes its maximum, so any pool child can be picked; the pool needs at
+        // least one tile.
+        int randomInteger = Random.Range(0, TilesPool.transform.childCount);
         Transform child = TilesPool.transform.GetChild(randomInteger);
             // Reparenting removes the tile from the pool, so it cannot be picked again until
             // RepositionTile returns it.

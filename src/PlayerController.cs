@@ -15,6 +15,7 @@ public class PlayerController : MonoBehaviour {
     public GameObject RocketParticleEffect;
     public GameObject MultipleRocketParticleEffect;
     private Helper _helper;
+    private int _scoreMultipliers;
     // Use this for initialization
 
     void Awake()
@@ -227,11 +228,12 @@ public class PlayerController : MonoBehaviour {
     public IEnumerator ActivateScoreMultiplier()
     {
         Debug.Log("Got Score Multiplier");
+        _scoreMultipliers++;
         _player.GetComponent<DemoCarMechanics>().IsScoreMultiplierEnabled = true;
-        // A second multiplier during the five seconds starts its own timer, and the first timer
-        // still clears the flag when it ends.
+        // A second multiplier during the five seconds starts its own timer; only the last timer
+        // to end clears the flag.
         yield return new WaitForSeconds(5f);
-        _player.GetComponent<DemoCarMechanics>().IsScoreMultiplierEnabled = false;
+        if (--_scoreMultipliers == 0) _player.GetComponent<DemoCarMechanics>().IsScoreMultiplierEnabled = false;
     }
     public void ApplyBrake()
     {

@@ -59,8 +59,9 @@ public class TrafficCars : MonoBehaviour {
 
 	void OnCollisionEnter(Collision otherCollider){
 
-		// Two overlapping traffic cars are resolved by removing the other one.
-		if (otherCollider.gameObject.tag == "Traffic") {
+		// Both cars of an overlapping pair get this call, so only the one with the lower instance ID
+		// removes the other.
+		if (otherCollider.gameObject.tag == "Traffic" && otherCollider.gameObject.GetInstanceID() > gameObject.GetInstanceID()) {
 
 			Destroy (otherCollider.gameObject);
 				

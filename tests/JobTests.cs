@@ -193,7 +193,7 @@ public class JobTests : GameTest
 		var a = Traffic(0, 100);
 		var b = Traffic(0, 101);
 		Wait(0.1f);
-		Assert.True(a == null && b == null);
+		Assert.True((a == null) != (b == null));
 	}
 
 	[Fact]

@@ -49,10 +49,10 @@ public class RuleTests : GameTest
 		Assert.Equal(2700, level.GetCurrentScore());
 		Assert.Equal(smashed + 1, level.GetSmashedCars());
 		gui.GameOver(0.05f, 3);
-		Assert.Equal(".1 KM", TextOf("GameOverDistance"));
+		Assert.Equal("0.1 KM", TextOf("GameOverDistance"));
 		Assert.Equal("3", TextOf("GameOverSmashedCars"));
 		gui.GameOver(0, 0);
-		Assert.Equal(" KM", TextOf("GameOverDistance"));
+		Assert.Equal("0 KM", TextOf("GameOverDistance"));
 	}
 
 	[Fact]

@@ -11,6 +11,9 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal bool destroyed;
 		[NonSerialized] string _name;
+		static int lastId;
+		[NonSerialized] readonly int id = ++lastId;
+		public int GetInstanceID() => id;
 		public virtual string name { get => _name; set => _name = value; }
 
 		public static bool operator ==(Object a, Object b)
