@@ -34,10 +34,9 @@ public class Helper {
     public void EnableDisable(GameObject gO, bool value)
     {
         
-        bool gOSwitch = value;
         // SetActive is called only when the state really changes, so calls that change nothing
         // have no effect.
-        switch (gOSwitch)
+        switch (value)
         {
             case false:
                 if (gO.activeSelf)

@@ -44,7 +44,7 @@ public class PickUpController : MonoBehaviour {
         int randomInteger = Random.Range(0, PickUps.Length);
         // Spawns at the furthest tile's z and y, with x spread across ±3.68, which sets how wide
         // the road is for pickups.
-        Object pickUp = Instantiate(PickUps[randomInteger], 
+        Instantiate(PickUps[randomInteger], 
                                     new Vector3(Random.Range(-3.68f, 3.68f), _pathGenerator.LastTile.transform.position.y + 0.5f, _pathGenerator.LastTile.transform.position.z),
                                    Quaternion.identity);
     }

@@ -185,10 +185,10 @@ public class PlayerController : MonoBehaviour {
     {
         // Needs a child named or tagged "Rocket Target" for the spawn position.
         GameObject rocketTarget = _helper.ReturnWantedChild(_player, "Rocket Target");
-        GameObject rocket = Instantiate(RocketParticleEffect,
+        Instantiate(RocketParticleEffect,
                                         new Vector3(rocketTarget.transform.position.x,
                                                     rocketTarget.transform.position.y,
-                                                    rocketTarget.transform.position.z), Quaternion.identity) as GameObject;
+                                                    rocketTarget.transform.position.z), Quaternion.identity);
 
     }
     private GameObject FindRocketTarget(GameObject rocketTarget)

@@ -57,7 +57,7 @@ public class PlayerManuever : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 
 		// The pressed button is identified by the name of the object under the pointer, so
 		// renaming LeftSteer or RightSteer stops steering.
-		GameObject clickedGameObject = (GameObject)eventData.pointerCurrentRaycast.gameObject;
+		GameObject clickedGameObject = eventData.pointerCurrentRaycast.gameObject;
 		switch (clickedGameObject.name)
 		{
 		case "LeftSteer":
@@ -81,7 +81,7 @@ public class PlayerManuever : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 	/// </summary>
 	public void OnPointerUp (PointerEventData eventData){
 		
-		GameObject clickedGameObject = (GameObject)eventData.pointerPressRaycast.gameObject;
+		GameObject clickedGameObject = eventData.pointerPressRaycast.gameObject;
 		switch (clickedGameObject.name)
 		{
 		case "LeftSteer":

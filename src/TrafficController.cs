@@ -80,7 +80,7 @@ public class TrafficController : MonoBehaviour {
 								
 								// Spawned 250 units ahead of the player in a random lane, at the
 								// height of the last tile.
-								Object TrafficCar =  Instantiate(DummyCars[RandomTrafficCarIndex],new Vector3(TrafficRandomPositions[Random.Range(0,TrafficRandomPositions.Length)],_pathGenerator.LastTile.transform.position.y,_player.transform.position.z+250),Quaternion.identity);
+								Instantiate(DummyCars[RandomTrafficCarIndex],new Vector3(TrafficRandomPositions[Random.Range(0,TrafficRandomPositions.Length)],_pathGenerator.LastTile.transform.position.y,_player.transform.position.z+250),Quaternion.identity);
 								TrafficIterationCount++;
 						}
 
